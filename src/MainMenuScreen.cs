@@ -228,7 +228,7 @@ public class MainMenuScreen : MonoBehaviour {
 
 			case "HighScoresBtn":
 				App.tracker.LogEvent("Social","Open Highscores","",1);
-				GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID");
+				GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI(GPConfig.leaderboard_highscores);
 				break;
 
 			case "RateAppBtn":
@@ -249,7 +249,7 @@ public class MainMenuScreen : MonoBehaviour {
 				break;
 
 			case "NoAdsBtn":
-				App.purchaser.purchase("Remove Ads");
+				App.purchaser.purchase(IAPProducts.NoAds);
 				App.tracker.LogEvent("InAppPurchase","Clicked","",1);
 				break;
 
