@@ -147,6 +147,8 @@ public class InGameHUDScreen : MonoBehaviour {
 			new TweenParms().Prop("anchoredPosition", new Vector2(newTextStartPos.x, newTextStartPos.y+120)).OnComplete(ShowRewardUIAnimationComplete,newText.gameObject)
 			);
 
+		// A pooled label keeps the alpha it faded to, so a reused one starts again from full.
+		newText.CrossFadeAlpha(1f, 0f, false);
 		// The zero duration of 1 s is half the 2 s rise, so the label is invisible for the last
 		// second.
 		newText.CrossFadeAlpha(0f, 1f, false);
