@@ -25,6 +25,7 @@ public class CoreTests
 
 	static void Interstitial(string name, int games, float seconds)
 	{
+		Game.Reset();
 		AdConfig config = new AdConfig();
 		config.name = config.androidID = name;
 		config.intervalGames = games;
@@ -66,7 +67,6 @@ public class CoreTests
 	[Fact]
 	public void RemovedAds_AreSaved_AndNeitherLoadNorShow()
 	{
-		PlayerPrefs.DeleteAll();
 		Interstitial("removed", 1, 0);
 		AdFactory.shouldRemoveAds = true;
 		Assert.False(Shows("removed"));
@@ -79,6 +79,7 @@ public class CoreTests
 	[Fact]
 	public void Purchaser_RemovesAdsOnlyOnceNoAdsIsBoughtOrOwned()
 	{
+		Game.Reset();
 		Purchaser purchaser = new Purchaser();
 		purchaser.purchase(IAPProducts.NoAds);
 		purchaser.restore();
@@ -90,8 +91,5 @@ public class CoreTests
 		AdFactory.shouldRemoveAds = false;
 		purchaser.restore();
 		Assert.True(AdFactory.shouldRemoveAds);
-
-		Store.SetPaid(IAPProducts.NoAds, false);
-		AdFactory.shouldRemoveAds = false;
 	}
 }

@@ -18,18 +18,24 @@ static class Game
 
 	static Game() { Console.SetOut(output); }
 
-	public static void Start(params (string key, int value)[] prefs)
+	// An empty scene and what a new process of the game starts with.
+	public static void Reset()
 	{
 		Engine.LoadLevel(0);
 		PlayerPrefs.DeleteAll();
-		foreach (var pref in prefs)
-			PlayerPrefs.SetInt(pref.key, pref.value);
-		// What a new process of the game starts with.
 		((IList)typeof(AdFactory).GetField("adConfigs", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		AdFactory.shouldRemoveAds = false;
+		AudioListener.volume = 1f;
 		Store.SetPaid(IAPProducts.NoAds, false);
-		Program.Start();
-		Play("wait 2");
+	}
+
+	// Gives what starting printed.
+	public static string Start(params (string key, int value)[] prefs)
+	{
+		Reset();
+		foreach (var pref in prefs)
+			PlayerPrefs.SetInt(pref.key, pref.value);
+		return Output(() => { Program.Start(); Program.Run("wait 2"); });
 	}
 
 	// A player who has seen the tutorial, in a run.
