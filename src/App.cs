@@ -159,8 +159,6 @@ public class App : MonoBehaviour {
 	}
 
 	void RocketNearMiss(){
-		if(!isPlaying)
-			return;
 		nearMisses++;
 		AddScore(GameScoring.NEAR_MISS);
 	}
@@ -175,8 +173,6 @@ public class App : MonoBehaviour {
 	}
 
 	void RocketHit(){
-		if(!isPlaying)
-			return;
 		isPlaying = false;
 
 		PlayerPrefs.SetInt("TotalOrbits", PlayerPrefs.GetInt("TotalOrbits", 0) + orbits);
