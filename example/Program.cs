@@ -21,7 +21,8 @@ public static class Program
 
 	public static void Run(string line)
 	{
-		string[] words = line.Trim().Split(' ', 2);
+		line = line.Trim();
+		string[] words = line.Split(' ', 2);
 		string arg = words.Length > 1 ? words[1].Trim() : "";
 		float seconds;
 		if (words[0] == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
@@ -33,15 +34,15 @@ public static class Program
 		}
 		else if (words[0] == "hold" && (arg == "left" || arg == "right"))
 			Engine.Hold(Screen.width * (arg == "left" ? 0.25f : 0.75f));
-		else if (line.Trim() == "release")
+		else if (line == "release")
 			Engine.Release();
-		else if (line.Trim() == "hit")
+		else if (line == "hit")
 			Engine.Trigger("HitCollision", "OnTriggerEnter");
-		else if (line.Trim() == "graze")
+		else if (line == "graze")
 			Engine.Trigger("NearMissCollision", "OnTriggerExit");
-		else if (line.Trim() == "screen")
+		else if (line == "screen")
 			Console.Write(Engine.Draw());
-		else if (line.Trim() != "")
-			Console.WriteLine("unknown command: " + line.Trim() + " (wait S, click NAME, hold left, hold right, release, hit, graze, screen)");
+		else if (line != "")
+			Console.WriteLine("unknown command: " + line + " (wait S, click NAME, hold left, hold right, release, hit, graze, screen)");
 	}
 }
