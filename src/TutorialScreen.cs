@@ -37,7 +37,13 @@ public class TutorialScreen : MonoBehaviour
 	/// </summary>
 	private float startTime;
 	
-	private bool hasSeenTutorial = PlayerPrefs.GetInt("seenTutorial", 0) == 1 ? true : false;
+	private bool hasSeenTutorial;
+	
+	void Awake()
+	{
+		// Stored preferences can't be read from a field initializer.
+		hasSeenTutorial = PlayerPrefs.GetInt("seenTutorial", 0) == 1 ? true : false;
+	}
 	
 	/// <summary>
 	/// Marks the tutorial as seen on the first query, not on completion, so it is offered only once
