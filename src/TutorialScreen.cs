@@ -115,7 +115,7 @@ public class TutorialScreen : MonoBehaviour
 		// Bottom-centre anchor, so this label sits 30 units above the parent's bottom edge.
 		text.anchor = new Vector2(0.5f, 0.0f);
 		asteroidWarning = UIFactory.CreateText(text, gameObject);
-		asteroidWarningText = pressHoldInfo2.GetComponent<Text>();
+		asteroidWarningText = asteroidWarning.GetComponent<Text>();
 		
 		Hide();
 	}
