@@ -1,5 +1,6 @@
-// Stand-in for Google Mobile Ads: there is no network, so an interstitial loads at once; Show shows it, and it
-// closes by itself on a later frame, raising OnAdClosed. Each step prints.
+// Stand-in for Google Mobile Ads: there is no network, so an interstitial loads at once, unless a test's own
+// offline makes its loads fail; Show shows it, and it closes by itself on a later frame, raising OnAdClosed.
+// Each step prints.
 using System;
 using UnityEngine;
 
@@ -20,13 +21,14 @@ namespace GoogleMobileAds.Api
 		private string adUnitId;
 		private bool loaded;
 		public event EventHandler<EventArgs> OnAdClosed;
+		public static bool offline;
 
 		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
 		public void LoadAd(AdRequest request)
 		{
-			loaded = true;
-			Console.WriteLine("ad: interstitial " + adUnitId + " loaded");
+			loaded = !offline;
+			Console.WriteLine("ad: interstitial " + adUnitId + (loaded ? " loaded" : " failed to load"));
 		}
 
 		public bool IsLoaded() => loaded;

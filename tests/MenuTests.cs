@@ -87,11 +87,18 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void TheEndgameInterstitial_ShowsOnTheFirstMenuThenEveryOtherOne_AndIsReloadedWhenClosed()
+	public void TheEndgameInterstitial_ShowsOnTheFirstMenuThenEveryOtherOne_AndIsReloadedWhenClosedOrNotLoaded()
 	{
 		string start = Game.Start(("seenTutorial", 1));
 		Assert.Matches("loaded(.|\n)*shown(.|\n)*closed(.|\n)*destroyed(.|\n)*loaded", start);
 		Assert.DoesNotContain("shown", Game.Play("click PlayBtn", "hit", "wait 2"));
 		Assert.Contains("shown", Game.Play("click PlayBtn", "hit", "wait 2"));
+
+		// A load that failed at the start is asked for again, and the ad shows once it has loaded.
+		GoogleMobileAds.Api.InterstitialAd.offline = true;
+		start = Game.Start(("seenTutorial", 1));
+		GoogleMobileAds.Api.InterstitialAd.offline = false;
+		Assert.DoesNotContain("shown", start);
+		Assert.Contains("shown", TwoRuns());
 	}
 }

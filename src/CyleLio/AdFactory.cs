@@ -121,10 +121,12 @@ namespace CyleLio
 				}
 				else
 				{
-					// Not loaded, where we can try again next time
+					// Not loaded, for example when the load failed: load it again, so we can try again next time
 					config.totalGames = 0;
 					// Both counters reset, so the next call passes both tests.
 					config.lastShown = 0.0f;
+					config.interstital_ad.Destroy();
+					LoadAd(config.name);
 				}
 			}
 		}
