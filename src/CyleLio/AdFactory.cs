@@ -12,8 +12,12 @@ namespace CyleLio
 
 		public static void Add(AdConfig config, bool load)
 		{
-			// iOS ID is never assigned here, so the Android ID is always used.
+			// Each platform loads its own ad unit ID.
+#if UNITY_IOS
+			config.assignedID = config.iosID;
+#else
 			config.assignedID = config.androidID;
+#endif
 
 			adConfigs.Add(config);
 			
