@@ -70,8 +70,8 @@ public class InGameHUDScreen : MonoBehaviour {
 		cfg.fontSize			= 32;
 		cfg.text				= string.Empty;
 		for(int i=0; i<10; i++){
-			GameObject rewardtext 		= UIFactory.CreateText(cfg, gameObject);
 			cfg.name 					= "RewardUI_txt"+i;
+			GameObject rewardtext 		= UIFactory.CreateText(cfg, gameObject);
 			rewardTextRectTransforms[i]	= rewardtext.GetComponent<RectTransform>();
 			rewardTextText[i]			= rewardtext.GetComponent<Text>();
 		}
