@@ -72,7 +72,7 @@ public class MainMenuScreen : MonoBehaviour {
         trans.anchor = Vector2.zero;
         trans.width  = 51;
         trans.height = 51;   
-        trans.position = new Vector2(trans.position.x+xPos+72, yPos);  
+        trans.position = new Vector2(trans.position.x+xPos+72+10, yPos);  
         rate_btn = UIFactory.CreateSprite(trans, gameObject);
 
         // on tutorial button
