@@ -123,6 +123,8 @@ public class MainMenuScreen : MonoBehaviour {
         no_ads_btn = UIFactory.CreateSprite(trans, gameObject);         
 
         Hide();
+        // Hiding the new buttons leaves no menu, so the first Show is not a replay.
+        isReplay = false;
     }
 
     public void Show(){
@@ -170,8 +172,7 @@ public class MainMenuScreen : MonoBehaviour {
 		if(PlayerPrefs.GetInt("DontShowAds", 0) == 1 || AdFactory.shouldRemoveAds)
 			restore_btn.SetActive(false);
 
-		// Stats appear only on later menu visits, since Hide sets isReplay and runs first from
-		// Start.
+		// Stats appear only on later menu visits, since Hide sets isReplay when the menu is left.
 		if(isReplay)
 			statsPanel.Show();
 
