@@ -11,7 +11,7 @@ namespace CyleLio
 		{
 			// Clips are found later by asset name, not by this path; on duplicate names the first
 			// one loaded wins.
-			AudioClip clip = (AudioClip)Resources.Load<AudioClip>(name);
+			AudioClip clip = Resources.Load<AudioClip>(name);
 			audio.Add(clip);
 		}
 		
