@@ -49,8 +49,6 @@ public class InGameHUDScreen : MonoBehaviour {
 		bestScore 				= UIFactory.CreateText(cfg, gameObject);
 		bestScoreText			= bestScore.GetComponent<Text>();
 
-		SpriteConfig trans 		= new SpriteConfig();
-
 		Messenger.AddListener<int>("UpdateScore", UpdateScore);
 		Messenger.AddListener<int>("UpdateBestScore", UpdateBestScore);
 		Messenger.AddListener<int>("Orbit", Orbit);
