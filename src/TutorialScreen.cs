@@ -42,7 +42,7 @@ public class TutorialScreen : MonoBehaviour
 	void Awake()
 	{
 		// Stored preferences can't be read from a field initializer.
-		hasSeenTutorial = PlayerPrefs.GetInt("seenTutorial", 0) == 1 ? true : false;
+		hasSeenTutorial = PlayerPrefs.GetInt("seenTutorial", 0) == 1;
 	}
 	
 	/// <summary>
