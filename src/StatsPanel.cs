@@ -54,9 +54,9 @@ public class StatsPanel : MonoBehaviour {
 
     	// Each row slides in from 500 units to the left after a 1 s delay, with rows 0.1 s apart.
     	for(int i=0; i<4; i++){
-	        GameObject btn 	= textfields[i];
-	        btn.SetActive(true);
-	        rt = btn.GetComponent<RectTransform>();
+	        GameObject textfield 	= textfields[i];
+	        textfield.SetActive(true);
+	        rt = textfield.GetComponent<RectTransform>();
 	        Vector2 pos =rt.anchoredPosition;
 	        HOTween.From(
 	            rt, 
