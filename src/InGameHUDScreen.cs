@@ -67,7 +67,7 @@ public class InGameHUDScreen : MonoBehaviour {
 		cfg.fontName			= "pixelmix";
 		cfg.fontSize			= 32;
 		cfg.text				= string.Empty;
-		for(int i=0; i<10; i++){
+		for(int i=0; i<rewardTextText.Length; i++){
 			cfg.name 					= "RewardUI_txt"+i;
 			GameObject rewardtext 		= UIFactory.CreateText(cfg, gameObject);
 			rewardTextRectTransforms[i]	= rewardtext.GetComponent<RectTransform>();

@@ -19,7 +19,7 @@ public class StatsPanel : MonoBehaviour {
 			new Color(0.9843137f, 0.6901961f, 0.2509804f)
 			};
 
-		for(int i=0; i<4; i++){
+		for(int i=0; i<textfields.Length; i++){
 			TextConfig cfg 	= new TextConfig();
 			cfg.name 		= "Stats"+i;
 			cfg.width		= 500;
@@ -53,7 +53,7 @@ public class StatsPanel : MonoBehaviour {
 		RectTransform rt 	= null;
 
     	// Each row slides in from 500 units to the left after a 1 s delay, with rows 0.1 s apart.
-    	for(int i=0; i<4; i++){
+    	for(int i=0; i<textfields.Length; i++){
 	        GameObject textfield 	= textfields[i];
 	        textfield.SetActive(true);
 	        rt = textfield.GetComponent<RectTransform>();
