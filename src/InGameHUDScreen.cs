@@ -147,7 +147,7 @@ public class InGameHUDScreen : MonoBehaviour {
 
 		// A pooled label keeps the alpha it faded to, so a reused one starts again from full.
 		newText.CrossFadeAlpha(1f, 0f, false);
-		// The zero duration of 1 s is half the 2 s rise, so the label is invisible for the last
+		// The fade to zero takes 1 s, half the 2 s rise, so the label is invisible for the last
 		// second.
 		newText.CrossFadeAlpha(0f, 1f, false);
 
